@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ControlSettingMap : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+}
