@@ -164,6 +164,7 @@ public static class Scene
         var picks = Make("Picks", y: -15, active: false).AddComponent<PicksControl>();
         picks._picksObjects = Enumerable.Range(0, 3).Select(i => Solid(Make("Pick" + i, picks.transform, x: 6 * i - 6, tag: "Picks"))).ToArray();
         var zipper = Solid(Make("Zipper", tag: "Zipper", active: false));
+        zipper.AddComponent<Rigidbody2D>();
         zipper.AddComponent<ZipperControl>();
         Make("Bobbina", y: -13.44f, active: false).AddComponent<BobbinaControl>()._zipper = zipper;
         Solid(Make("Stone", x: -20, y: -10, tag: "Stone"));
