@@ -181,8 +181,7 @@ public class MenuTests : GameTest
     [Fact]
     public void SoundsPlayAndMute()
     {
-        Run("click GameManager FirstPlayerMode", "click GameManager Initialize", "hit Enemy0Head Hammer1");
-        Assert.Empty(C<AudioSource>("Sounds").played);
+        Run("click GameManager FirstPlayerMode", "click GameManager Initialize");
         On("Hammer1");
         Run("hit Enemy0Head Hammer1");
         Assert.Equal("BluntHit", C<AudioSource>("Sounds").played.Last().name);

@@ -21,7 +21,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
 
         public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
         public bool activeSelf { get; private set; } = true;
         public Transform transform { get; }
 
@@ -111,9 +110,9 @@ namespace UnityEngine
         public Quaternion localRotation { get; set; } = Quaternion.identity;
         public Vector3 localScale { get; set; } = Vector3.one;
 
-        public Transform parent { get => _parent; set => SetParent(value); }
+        public Transform parent => _parent;
 
-        public void SetParent(Transform p, bool worldPositionStays = true)
+        public void SetParent(Transform p, bool worldPositionStays)
         {
             Vector3 pos = position;
             Quaternion rot = rotation;
