@@ -73,10 +73,11 @@ public static class Scene
 
         // The two stickmen
         var p1 = Player(1, -10, "HeadPlayer", "ArmPlayer", "LegPlayer",
-            new[] { "Katana", "Sword", "Hammer", "Truncheon", "Lightsaber" }, "RevolverShoot", "BlasterShoot", "Sy", "Box");
+            new[] { "Katana", "Sword", "Hammer", "Truncheon", "Lightsaber", "Untagged", "Untagged", "Sy", "Box" },
+            "RevolverShoot", "BlasterShoot");
         var p2 = Player(2, 10, "HeadPlayer2", "ArmPlayer2", "LegPlayer2",
-            new[] { "KatanaOtherPlayer", "SwordOtherPlayer", "HammerOtherPlayer", "TruncheonOtherPlayer", "LightsaberOtherPlayer" },
-            "RevolverShootOthPl", "BlasterShootOP", "SyOP", "BoxOP");
+            new[] { "KatanaOtherPlayer", "SwordOtherPlayer", "HammerOtherPlayer", "TruncheonOtherPlayer", "LightsaberOtherPlayer", "Untagged", "Untagged", "SyOP", "BoxOP" },
+            "RevolverShootOthPl", "BlasterShootOP");
         foreach (var p in new[] { p1, p2 })
         {
             p.Manager.HealthUI = p == p1 ? health1 : health2;
@@ -174,8 +175,8 @@ public static class Scene
         follower.AddComponent<ExperimentalMoveEnemy>()._headPlayer = p1.Head.transform;
     }
 
-    static Stickman Player(int n, float x, string headTag, string armTag, string legTag, string[] bladeTags,
-        string revolverShellTag, string blasterShellTag, string syTag, string boxTag)
+    static Stickman Player(int n, float x, string headTag, string armTag, string legTag, string[] weaponTags,
+        string revolverShellTag, string blasterShellTag)
     {
         var s = new Stickman { Root = Make(n == 1 ? "StickmanPlayer" : "StickmanPlayer2", active: false) };
         s.Manager = s.Root.AddComponent<PlayerManager>();
@@ -200,31 +201,28 @@ public static class Scene
         s.Manager._allSpriteRendererReset = s.Parts.Select(o => o.GetComponent<SpriteRenderer>()).ToArray();
 
         var arm = s.Parts[2].transform;
-        var weaponTags = bladeTags.Concat(new[] { "Untagged", "Untagged", syTag, boxTag }).ToArray();
         var weaponNames = new[] { "Katana", "Sword", "Hammer", "Truncheon", "Lightsaber", "Revolver", "Blaster", "Sy", "Box" };
         for (int i = 0; i < weaponNames.Length; i++)
             s.Weapons.Add(Solid(Make(weaponNames[i] + n, arm, x: 1, tag: weaponTags[i], active: false)));
-        s.Weapons[5].AddComponent<RevolverShoot>()._shell = Shell("Shell" + n, revolverShellTag, s, s.Weapons[5]).gameObject;
-        s.Weapons[6].AddComponent<RevolverShoot>()._shell = Shell("BlasterShell" + n, blasterShellTag, s, s.Weapons[6]).gameObject;
+        var revolver = s.Weapons[5].transform;
+        var blaster = s.Weapons[6].transform;
+        var bullet = Shell("Shell" + n, revolverShellTag, s.Root).AddComponent<ShellControl>();
+        bullet._posSpawn = revolver;
+        revolver.gameObject.AddComponent<RevolverShoot>()._shell = bullet.gameObject;
+        var blast = Shell("BlasterShell" + n, blasterShellTag, s.Root).AddComponent<ShelBlasterControl>();
+        blast._posSpawn = blaster;
+        blaster.gameObject.AddComponent<RevolverShoot>()._shell = blast.gameObject;
 
         s.Dragger = Make("Dragger" + n, x: x, y: 4);
         s.Dragger.AddComponent<SpringJoint2D>();
         return s;
     }
 
-    static Component Shell(string name, string tag, Stickman s, GameObject gun)
+    static GameObject Shell(string name, string tag, GameObject player)
     {
-        var o = Solid(Make(name, s.Root.transform, tag: tag, active: false));
+        var o = Solid(Make(name, player.transform, tag: tag, active: false));
         o.AddComponent<Rigidbody2D>();
-        if (name.StartsWith("Blaster"))
-        {
-            var shell = o.AddComponent<ShelBlasterControl>();
-            shell._posSpawn = gun.transform;
-            return shell;
-        }
-        var bullet = o.AddComponent<ShellControl>();
-        bullet._posSpawn = gun.transform;
-        return bullet;
+        return o;
     }
 
     static GameObject Enemy(int i, Transform playerHead)
