@@ -30,7 +30,7 @@ public static class Scene
             .SelectMany(skin => new[] { "Hands", "Head", "AllParts" }.Select(part => new Sprite { name = skin + part })).ToArray();
 
         // Screen texts and controls
-        var countWave = Label("CountWave", "");
+        Label("CountWave", "");
         var winText = Label("WinText", "W I N !", false);
         var winTwoPlayers = Label("WinTextTwoPlayers", "", false);
         var health1 = Label("Health1", "");
