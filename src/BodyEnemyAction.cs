@@ -43,11 +43,11 @@ public class BodyEnemyAction : MonoBehaviour
         {
             case "ArmPlayer":
                 em.DecrementHealthEnemies(15);
-                // The text sits 18 units above the part, then goes through TransformDirection, so
-                // the part's rotation and scale apply to it as a direction. For example, a part at
-                // (2, 3) gives (2, 21) before that step.
+                // The text sits 18 units above the part, then that offset goes through
+                // TransformDirection, so it turns with the part about the part. For example, a part
+                // at (2, 3) gives (2, 21) before that step.
                 _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BODY PUNCH", _newPos);
                 sm.PlaySounds(_soundKick);
                 break;
@@ -55,7 +55,7 @@ public class BodyEnemyAction : MonoBehaviour
             case "LegPlayer":
                 em.DecrementHealthEnemies(20);
                 _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BODY KICK", _newPos);
                 sm.PlaySounds(_soundKick);
                 break;
@@ -63,7 +63,7 @@ public class BodyEnemyAction : MonoBehaviour
             case "Katana":
                 em.DecrementHealthEnemies(20);
                 _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("KATANA KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsCol);
                 break;
@@ -71,7 +71,7 @@ public class BodyEnemyAction : MonoBehaviour
             case "Sword":
                 em.DecrementHealthEnemies(19);
                 _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("SWORD KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsCol);
                 break;
@@ -79,7 +79,7 @@ public class BodyEnemyAction : MonoBehaviour
             case "Hammer":
                 em.DecrementHealthEnemies(18);
                 _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("HAMMER KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsTup);
                 break;
@@ -87,7 +87,7 @@ public class BodyEnemyAction : MonoBehaviour
             case "Truncheon":
                 em.DecrementHealthEnemies(19);
                 _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("TRUNCHEON KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsTup);
                 break;
@@ -95,7 +95,7 @@ public class BodyEnemyAction : MonoBehaviour
             case "Lightsaber":
                 em.DecrementHealthEnemies(21);
                 _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("LIGHTSABER KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsCol);
                 break;
@@ -105,21 +105,21 @@ public class BodyEnemyAction : MonoBehaviour
             case "RevolverShoot":
                 em.DecrementHealthEnemies(18);
                 _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("REVOLVER SHOOT", _newPos);
                 break;
 
             case "BlasterShoot":
                 em.DecrementHealthEnemies(17);
                 _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BLASTER SHOOT", _newPos);
                 break;
 
             case "Sy":
                 em.DecrementHealthEnemies(18);
                 _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("SY KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsCol);
                 break;
@@ -127,7 +127,7 @@ public class BodyEnemyAction : MonoBehaviour
             case "Box":
                 em.DecrementHealthEnemies(17);
                 _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BOX KICK", _newPos);
                 sm.PlaySounds(_soundKick);
                 break;

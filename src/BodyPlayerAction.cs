@@ -40,11 +40,11 @@ public class BodyPlayerAction : MonoBehaviour
         {
             case "ArmEnemy":
                 pm.DecrementHealthPlayer(5);
-                // The text goes 18 units above the part and is then turned by the part's rotation
-                // and scale through TransformDirection. For example, (2, 3) becomes (2, 21) before
+                // The text goes 18 units above the part and is then turned about the part by its
+                // rotation through TransformDirection. For example, (2, 3) becomes (2, 21) before
                 // that step.
                 _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BODY PUNCH", _newPos);
                 sm.PlaySounds(_soundKick);
                 break;
@@ -52,7 +52,7 @@ public class BodyPlayerAction : MonoBehaviour
             case "LegEnemy":
                 pm.DecrementHealthPlayer(10);
                 _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BODY KICK", _newPos);
                 sm.PlaySounds(_soundKick);
                 break;
@@ -60,7 +60,7 @@ public class BodyPlayerAction : MonoBehaviour
             case "ArmPlayer":
                 pm.DecrementHealthPlayer(5);
                 _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BODY PUNCH", _newPos);
                 sm.PlaySounds(_soundKick);
                 break;
@@ -68,7 +68,7 @@ public class BodyPlayerAction : MonoBehaviour
             case "LegPlayer":
                 pm.DecrementHealthPlayer(10);
                 _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BODY KICK", _newPos);
                 sm.PlaySounds(_soundKick);
                 break;
@@ -76,7 +76,7 @@ public class BodyPlayerAction : MonoBehaviour
             case "Katana":
                 pm.DecrementHealthPlayer(15);
                 _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("KATANA KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsCol);
                 break;
@@ -84,7 +84,7 @@ public class BodyPlayerAction : MonoBehaviour
             case "Sword":
                 pm.DecrementHealthPlayer(14);
                 _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("SWORD KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsCol);
                 break;
@@ -92,7 +92,7 @@ public class BodyPlayerAction : MonoBehaviour
             case "Hammer":
                 pm.DecrementHealthPlayer(13);
                 _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("HAMMER KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsTup);
                 break;
@@ -100,7 +100,7 @@ public class BodyPlayerAction : MonoBehaviour
             case "Truncheon":
                 pm.DecrementHealthPlayer(14);
                 _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("TRUNCHEON KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsTup);
                 break;
@@ -108,7 +108,7 @@ public class BodyPlayerAction : MonoBehaviour
             case "Lightsaber":
                 pm.DecrementHealthPlayer(16);
                 _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("LIGHTSABER KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsCol);
                 break;
@@ -119,7 +119,7 @@ public class BodyPlayerAction : MonoBehaviour
                 pm.DecrementHealthPlayer(13);
                 collision.gameObject.SetActive(false);
                 _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("REVOLVER SHOOT", _newPos);
                 break;
 
@@ -127,14 +127,14 @@ public class BodyPlayerAction : MonoBehaviour
                 pm.DecrementHealthPlayer(12);
                 collision.gameObject.SetActive(false);
                 _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BLASTER SHOOT", _newPos);
                 break;
 
             case "Sy":
                 pm.DecrementHealthPlayer(13);
                 _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("SY KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsCol);
                 break;
@@ -142,7 +142,7 @@ public class BodyPlayerAction : MonoBehaviour
             case "Box":
                 pm.DecrementHealthPlayer(12);
                 _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BOX KICK", _newPos);
                 sm.PlaySounds(_soundKick);
                 break;

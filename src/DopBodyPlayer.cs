@@ -54,11 +54,11 @@ public class DopBodyPlayer : MonoBehaviour
         {
             case "ArmEnemy":
                 pm.DecrementHealthPlayer(5);
-                // Puts the hit text 18 units above the part, then rotates that point by the part's
-                // rotation. For example, a part at (2, 5) gives (2, 23), and a 90° turn about z
-                // makes that (-23, 2).
+                // Puts the hit text 18 units above the part, then rotates that point about the part
+                // by the part's rotation. For example, a part at (2, 5) gives (2, 23), and a 90°
+                // turn about z makes that (-16, 5).
                 _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BODY PUNCH", _newPos);
                 sm.PlaySounds(_soundKick);
                 break;
@@ -66,7 +66,7 @@ public class DopBodyPlayer : MonoBehaviour
             case "LegEnemy":
                 pm.DecrementHealthPlayer(10);
                 _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BODY KICK", _newPos);
                 sm.PlaySounds(_soundKick);
                 break;
@@ -77,7 +77,7 @@ public class DopBodyPlayer : MonoBehaviour
                 // each pair equal.
                 pm.DecrementHealthPlayer(5);
                 _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BODY PUNCH", _newPos);
                 sm.PlaySounds(_soundKick);
                 break;
@@ -85,7 +85,7 @@ public class DopBodyPlayer : MonoBehaviour
             case "LegPlayer2":
                 pm.DecrementHealthPlayer(10);
                 _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BODY KICK", _newPos);
                 sm.PlaySounds(_soundKick);
                 break;
@@ -93,7 +93,7 @@ public class DopBodyPlayer : MonoBehaviour
             case "KatanaOtherPlayer":
                     pm.DecrementHealthPlayer(15);
                     _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                    _newPos = transform.TransformDirection(_newPos);
+                    _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                     KickTextAndEffectsBloods("KATANA KICK", _newPos);
                     sm.PlaySounds(_soundKickWithWeaponsCol);
                 break;
@@ -101,7 +101,7 @@ public class DopBodyPlayer : MonoBehaviour
             case "SwordOtherPlayer":
                     pm.DecrementHealthPlayer(14);
                     _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                    _newPos = transform.TransformDirection(_newPos);
+                    _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                     KickTextAndEffectsBloods("SWORD KICK", _newPos);
                     sm.PlaySounds(_soundKickWithWeaponsCol);
                 break;
@@ -109,14 +109,14 @@ public class DopBodyPlayer : MonoBehaviour
             case "HammerOtherPlayer":
                 pm.DecrementHealthPlayer(13);
                 _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("HAMMER KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsTup);
                 break;
             case "TruncheonOtherPlayer":
                 pm.DecrementHealthPlayer(14);
                 _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("TRUNCHEON KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsTup);
                 break;
@@ -124,7 +124,7 @@ public class DopBodyPlayer : MonoBehaviour
             case "LightsaberOtherPlayer":
                 pm.DecrementHealthPlayer(16);
                 _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("LIGHTSABER KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsCol);
                 break;
@@ -135,27 +135,27 @@ public class DopBodyPlayer : MonoBehaviour
                 // again only after its shell is inactive.
                 collision.gameObject.SetActive(false);
                 _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("REVOLVER SHOOT", _newPos);
                 break;
             case "BlasterShootOP":
                 pm.DecrementHealthPlayer(12);
                 collision.gameObject.SetActive(false);
                 _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BLASTER SHOOT", _newPos);
                 break;
             case "SyOP":
                     pm.DecrementHealthPlayer(13);
                     _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                    _newPos = transform.TransformDirection(_newPos);
+                    _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                     KickTextAndEffectsBloods("SY KICK", _newPos);
                     sm.PlaySounds(_soundKickWithWeaponsCol);
                 break;
             case "BoxOP":
                     pm.DecrementHealthPlayer(12);
                     _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                    _newPos = transform.TransformDirection(_newPos);
+                    _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                     KickTextAndEffectsBloods("BOX KICK", _newPos);
                     sm.PlaySounds(_soundKick);
                 break;

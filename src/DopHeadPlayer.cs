@@ -51,10 +51,10 @@ public class DopHeadPlayer : MonoBehaviour
         {
             case "HeadEnemy":
                 pm.DecrementHealthPlayer(17);
-                // Hit text goes 18 units above the head, rotated by the head's rotation. For
-                // example, (0, 4) gives (0, 22).
+                // Hit text goes 18 units above the head, rotated about it by the head's rotation.
+                // For example, (0, 4) gives (0, 22).
                 _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("HEAD BOUNCE", _newPos);
                 sm.PlaySounds(_soundKick);
                 break;
@@ -62,7 +62,7 @@ public class DopHeadPlayer : MonoBehaviour
             case "ArmEnemy":
                 pm.DecrementHealthPlayer(15);
                 _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("HEAD PUNCH", _newPos);
                 sm.PlaySounds(_soundKick);
                 break;
@@ -70,7 +70,7 @@ public class DopHeadPlayer : MonoBehaviour
             case "LegEnemy":
                 pm.DecrementHealthPlayer(20);
                 _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("HEAD KICK", _newPos);
                 sm.PlaySounds(_soundKick);
                 break;
@@ -81,14 +81,14 @@ public class DopHeadPlayer : MonoBehaviour
                 // together.
                 pm.DecrementHealthPlayer(17);
                 _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("HEAD BOUNCE", _newPos);
                 sm.PlaySounds(_soundKick);
                 break;
             case "ArmPlayer2":
                 pm.DecrementHealthPlayer(15);
                 _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("HEAD PUNCH", _newPos);
                 sm.PlaySounds(_soundKick);
                 break;
@@ -96,7 +96,7 @@ public class DopHeadPlayer : MonoBehaviour
             case "LegPlayer2":
                 pm.DecrementHealthPlayer(20);
                 _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("HEAD KICK", _newPos);
                 sm.PlaySounds(_soundKick);
                 break;
@@ -104,7 +104,7 @@ public class DopHeadPlayer : MonoBehaviour
             case "KatanaOtherPlayer":
                     pm.DecrementHealthPlayer(20);
                     _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                    _newPos = transform.TransformDirection(_newPos);
+                    _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                     KickTextAndEffectsBloods("KATANA KICK", _newPos);
                     sm.PlaySounds(_soundKickWithWeaponsCol);
                 break;
@@ -112,7 +112,7 @@ public class DopHeadPlayer : MonoBehaviour
             case "SwordOtherPlayer":
                     pm.DecrementHealthPlayer(19);
                     _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                    _newPos = transform.TransformDirection(_newPos);
+                    _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                     KickTextAndEffectsBloods("SWORD KICK", _newPos);
                     sm.PlaySounds(_soundKickWithWeaponsCol);
                 break;
@@ -120,14 +120,14 @@ public class DopHeadPlayer : MonoBehaviour
             case "HammerOtherPlayer":
                     pm.DecrementHealthPlayer(18);
                     _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                    _newPos = transform.TransformDirection(_newPos);
+                    _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                     KickTextAndEffectsBloods("HAMMER KICK", _newPos);
                     sm.PlaySounds(_soundKickWithWeaponsTup);
                 break;
             case "TruncheonOtherPlayer":
                     pm.DecrementHealthPlayer(19);
                     _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                    _newPos = transform.TransformDirection(_newPos);
+                    _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                     KickTextAndEffectsBloods("TRUNCHEON KICK", _newPos);
                     sm.PlaySounds(_soundKickWithWeaponsTup);
                 break;
@@ -135,7 +135,7 @@ public class DopHeadPlayer : MonoBehaviour
             case "LightsaberOtherPlayer":
                     pm.DecrementHealthPlayer(21);
                     _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                    _newPos = transform.TransformDirection(_newPos);
+                    _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                     KickTextAndEffectsBloods("LIGHTSABER KICK", _newPos);
                     sm.PlaySounds(_soundKickWithWeaponsCol);
                 break;
@@ -146,27 +146,27 @@ public class DopHeadPlayer : MonoBehaviour
                 // shell is inactive.
                 collision.gameObject.SetActive(false);
                 _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("REVOLVER SHOOT", _newPos);
                 break;
             case "BlasterShootOP":
                 pm.DecrementHealthPlayer(17);
                 collision.gameObject.SetActive(false);
                 _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BLASTER SHOOT", _newPos);
                 break;
             case "SyOP":
                 pm.DecrementHealthPlayer(18);
                 _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("SY KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsCol);
                 break;
             case "BoxOP":
                 pm.DecrementHealthPlayer(17);
                 _newPos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y + 18);
-                _newPos = transform.TransformDirection(_newPos);
+                _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BOX KICK", _newPos);
                 sm.PlaySounds(_soundKick);
                 break;

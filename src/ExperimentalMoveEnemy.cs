@@ -17,7 +17,7 @@ public class ExperimentalMoveEnemy : MonoBehaviour
     /// </summary>
     void Update()
     {
-        _sj.anchor = _headPlayer.position;
+        _sj.anchor = transform.InverseTransformPoint(_headPlayer.position);
         transform.position = _headPlayer.position;
         Debug.Log("_headPlayer.position.x - " + _headPlayer.position.x);
         Debug.Log("_headPlayer.position.y - " + _headPlayer.position.y);

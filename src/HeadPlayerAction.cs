@@ -42,77 +42,77 @@ public class HeadPlayerAction : MonoBehaviour {
 			pm.DecrementHealthPlayer(17);
 			// The hit text is anchored 18 units above the head.
 			_newPos = new Vector2(gameObject.transform.position.x,gameObject.transform.position.y + 18);
-			_newPos = transform.TransformDirection (_newPos);
+			_newPos = transform.position + transform.TransformDirection (_newPos - (Vector2)transform.position);
 			KickTextAndEffectsBloods("HEAD BOUNCE",_newPos);
 			sm.PlaySounds (_soundKick);
 			break;
 		case "ArmEnemy":
 			pm.DecrementHealthPlayer(15);
 			_newPos = new Vector2(gameObject.transform.position.x,gameObject.transform.position.y + 18);
-			_newPos = transform.TransformDirection (_newPos);
+			_newPos = transform.position + transform.TransformDirection (_newPos - (Vector2)transform.position);
 			KickTextAndEffectsBloods("HEAD PUNCH",_newPos);
 			sm.PlaySounds (_soundKick);
 			break;
 		case "LegEnemy":
 			pm.DecrementHealthPlayer(20);
 			_newPos = new Vector2(gameObject.transform.position.x,gameObject.transform.position.y + 18);
-			_newPos = transform.TransformDirection (_newPos);
+			_newPos = transform.position + transform.TransformDirection (_newPos - (Vector2)transform.position);
 			KickTextAndEffectsBloods("HEAD KICK",_newPos);
 			sm.PlaySounds (_soundKick);
 			break;
 		case "HeadPlayer":
 			pm.DecrementHealthPlayer(17);
 			_newPos = new Vector2(gameObject.transform.position.x,gameObject.transform.position.y + 18);
-			_newPos = transform.TransformDirection (_newPos);
+			_newPos = transform.position + transform.TransformDirection (_newPos - (Vector2)transform.position);
 			KickTextAndEffectsBloods("HEAD BOUNCE",_newPos);
 			sm.PlaySounds (_soundKick);
 			break;
 		case "ArmPlayer":
 			pm.DecrementHealthPlayer(15);
 			_newPos = new Vector2(gameObject.transform.position.x,gameObject.transform.position.y + 18);
-			_newPos = transform.TransformDirection (_newPos);
+			_newPos = transform.position + transform.TransformDirection (_newPos - (Vector2)transform.position);
 			KickTextAndEffectsBloods("HEAD PUNCH",_newPos);
 			sm.PlaySounds (_soundKick);
 			break;
 		case "LegPlayer":
 			pm.DecrementHealthPlayer(20);
 			_newPos = new Vector2(gameObject.transform.position.x,gameObject.transform.position.y + 18);
-			_newPos = transform.TransformDirection (_newPos);
+			_newPos = transform.position + transform.TransformDirection (_newPos - (Vector2)transform.position);
 			KickTextAndEffectsBloods("HEAD KICK",_newPos);
 			sm.PlaySounds (_soundKick);
 			break;
 		case "Katana":
 			pm.DecrementHealthPlayer(20);
 			_newPos = new Vector2(gameObject.transform.position.x,gameObject.transform.position.y + 18);
-			_newPos = transform.TransformDirection (_newPos);
+			_newPos = transform.position + transform.TransformDirection (_newPos - (Vector2)transform.position);
 			KickTextAndEffectsBloods("KATANA KICK",_newPos);
 			sm.PlaySounds (_soundKickWithWeaponsCol);
 			break;
 		case "Sword":
 			pm.DecrementHealthPlayer(19);
 			_newPos = new Vector2(gameObject.transform.position.x,gameObject.transform.position.y + 18);
-			_newPos = transform.TransformDirection (_newPos);
+			_newPos = transform.position + transform.TransformDirection (_newPos - (Vector2)transform.position);
 			KickTextAndEffectsBloods("SWORD KICK",_newPos);
 			sm.PlaySounds (_soundKickWithWeaponsCol);
 			break;
 		case "Hammer":
 			pm.DecrementHealthPlayer(18);
 			_newPos = new Vector2(gameObject.transform.position.x,gameObject.transform.position.y + 18);
-			_newPos = transform.TransformDirection (_newPos);
+			_newPos = transform.position + transform.TransformDirection (_newPos - (Vector2)transform.position);
 			KickTextAndEffectsBloods("HAMMER KICK",_newPos);
 			sm.PlaySounds (_soundKickWithWeaponsTup);
 			break;
 		case "Truncheon":
 			pm.DecrementHealthPlayer(19);
 			_newPos = new Vector2(gameObject.transform.position.x,gameObject.transform.position.y + 18);
-			_newPos = transform.TransformDirection (_newPos);
+			_newPos = transform.position + transform.TransformDirection (_newPos - (Vector2)transform.position);
 			KickTextAndEffectsBloods("TRUNCHEON KICK",_newPos);
 			sm.PlaySounds (_soundKickWithWeaponsTup);
 			break;
 		case "Lightsaber":
 			pm.DecrementHealthPlayer(21);
 			_newPos = new Vector2(gameObject.transform.position.x,gameObject.transform.position.y + 18);
-			_newPos = transform.TransformDirection (_newPos);
+			_newPos = transform.position + transform.TransformDirection (_newPos - (Vector2)transform.position);
 			KickTextAndEffectsBloods("LIGHTSABER KICK",_newPos);
 			sm.PlaySounds (_soundKickWithWeaponsCol);
 			break;
@@ -121,27 +121,27 @@ public class HeadPlayerAction : MonoBehaviour {
 			// The bullet is switched off on contact, so it cannot hit again.
 			collision.gameObject.SetActive (false);
 			_newPos = new Vector2(gameObject.transform.position.x,gameObject.transform.position.y + 18);
-			_newPos = transform.TransformDirection (_newPos);
+			_newPos = transform.position + transform.TransformDirection (_newPos - (Vector2)transform.position);
 			KickTextAndEffectsBloods("REVOLVER SHOOT",_newPos);
 			break;
 		case "BlasterShoot":
 			pm.DecrementHealthPlayer(17);
 			collision.gameObject.SetActive (false);
 			_newPos = new Vector2(gameObject.transform.position.x,gameObject.transform.position.y + 18);
-			_newPos = transform.TransformDirection (_newPos);
+			_newPos = transform.position + transform.TransformDirection (_newPos - (Vector2)transform.position);
 			KickTextAndEffectsBloods("BLASTER SHOOT",_newPos);
 			break;
 		case "Sy":
 			pm.DecrementHealthPlayer(18);
 			_newPos = new Vector2(gameObject.transform.position.x,gameObject.transform.position.y + 18);
-			_newPos = transform.TransformDirection (_newPos);
+			_newPos = transform.position + transform.TransformDirection (_newPos - (Vector2)transform.position);
 			KickTextAndEffectsBloods("SY KICK",_newPos);
 			sm.PlaySounds (_soundKickWithWeaponsCol);
 			break;
 		case "Box":
 			pm.DecrementHealthPlayer(17);
 			_newPos = new Vector2(gameObject.transform.position.x,gameObject.transform.position.y + 18);
-			_newPos = transform.TransformDirection (_newPos);
+			_newPos = transform.position + transform.TransformDirection (_newPos - (Vector2)transform.position);
 			KickTextAndEffectsBloods("BOX KICK",_newPos);
 			sm.PlaySounds (_soundKick);
 			break;

@@ -24,7 +24,9 @@ public class KickUiText : MonoBehaviour {
 		_textKickl.enabled = true;
 		anim.enabled = true;
 		anim.Play ("UIKickText", 0);
-		// A call made within a second of an earlier one is still hidden by the earlier timer.
+		// A call made within a second of an earlier one drops the earlier timer, so the new text
+		// shows its full second.
+		CancelInvoke ("DisableAgain");
 		Invoke ("DisableAgain", 1);
 		}
 

@@ -21,7 +21,7 @@ public class MovePlayer : MonoBehaviour {
 
 	void Update () {
 		// forTouchScreen picks between any touch and the left mouse button.
-		if (forTouchScreen ? Input.touchCount > 0 : Input.GetMouseButton (0)) {
+		if (springJoint && (forTouchScreen ? Input.touchCount > 0 : Input.GetMouseButton (0))) {
 			// Stick axes run from -1 to 1, so the target spans ±60 horizontally and ±70
 			// vertically.
 			Vector3 pos = new Vector2(CrossPlatformInputManager.GetAxis ("Horizontal") * 60f, CrossPlatformInputManager.GetAxis ("Vertical") * 70f);
@@ -34,7 +34,7 @@ public class MovePlayer : MonoBehaviour {
 				springJoint.connectedAnchor = _posHead.transform.InverseTransformPoint (_posHead.position);
 				springJoint.connectedBody = HeadMoveRb;
 				// With this low limit the joint breaks easily, and Unity then destroys it. The
-				// check below guards against that.
+				// checks on springJoint guard against that.
 				springJoint.breakTorque = 1;
 				dragging = true;
 			}

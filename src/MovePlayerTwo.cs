@@ -20,7 +20,7 @@ public class MovePlayerTwo : MonoBehaviour {
 
 
 	void Update () {
-		if (forTouchScreen ? Input.touchCount > 0 : Input.GetMouseButton (0)) {
+		if (springJoint && (forTouchScreen ? Input.touchCount > 0 : Input.GetMouseButton (0))) {
 			// Same mapping as MovePlayer, but it reads the second stick's axes, Horizontal2 and
 			// Vertical2.
 			Vector3 pos = new Vector2(CrossPlatformInputManager.GetAxis ("Horizontal2") * 60f, CrossPlatformInputManager.GetAxis ("Vertical2") * 70f);
@@ -31,8 +31,8 @@ public class MovePlayerTwo : MonoBehaviour {
 				springJoint.anchor = springJoint.transform.InverseTransformPoint (_posHead.position);
 				springJoint.connectedAnchor = _posHead.transform.InverseTransformPoint (_posHead.position);
 				springJoint.connectedBody = HeadMoveRb;
-				// The joint breaks above torque 1 and is destroyed; the null check below covers
-				// that.
+				// The joint breaks above torque 1 and is destroyed; the null checks on springJoint
+				// cover that.
 				springJoint.breakTorque = 1;
 				dragging = true;
 			}

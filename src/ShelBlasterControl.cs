@@ -23,6 +23,7 @@ public class ShelBlasterControl : MonoBehaviour {
     {
         transform.position = _posSpawn.position;
         transform.rotation = _posSpawn.transform.rotation;
+        _direction = false;
         Invoke("DestrojObj",_timeToDestroy);
     }
 

@@ -24,5 +24,9 @@ public class SpeedControl : MonoBehaviour {
         {
             rb.angularVelocity = 50f;
         }
+        else if (rb.angularVelocity < -50f)
+        {
+            rb.angularVelocity = -50f;
+        }
 	}
 }

@@ -68,6 +68,8 @@ public class MenuTests : GameTest
         Assert.True(blast.velocity.x < 0);
         Run("hit BlasterShell1 Wall");
         Assert.True(O("BlasterShell1").activeSelf && blast.velocity.x > 0);
+        Until(Time.time + 4);
+        Assert.True(O("BlasterShell1").activeSelf && blast.velocity.x < 0);
     }
 
     [Fact]
@@ -265,7 +267,7 @@ public class MenuTests : GameTest
         Run("click GameManager FirstPlayerMode", "click ExperimentalEnemy SetActive true", "wait 0.1");
 
         Near(O("Head1").transform.position, O("ExperimentalEnemy").transform.position);
-        Near(O("Head1").transform.position, C<SpringJoint2D>("ExperimentalEnemy").anchor);
+        Near(Vector3.zero, C<SpringJoint2D>("ExperimentalEnemy").anchor);
         Assert.Contains("_headPlayer.position.x - -10", Output.ToString());
     }
 }

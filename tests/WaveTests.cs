@@ -13,6 +13,13 @@ public class WaveTests : GameTest
 
     void StartWave() => Run("click GameManager FirstPlayerMode", "click GameManager Initialize");
 
+    // The kick text stands 18 units above the part, turned with it about the part.
+    static void TextAbove(string part)
+    {
+        var t = O(part).transform;
+        Near(t.position + t.rotation * new Vector3(0, 18, 0), C<RectTransform>("KickText").anchoredPosition);
+    }
+
     void Lose()
     {
         C<PlayerManager>("StickmanPlayer").PlayerHealth = 10;
@@ -121,7 +128,12 @@ public class WaveTests : GameTest
     public void GettingHurtToZeroLoses()
     {
         StartWave();
-        Run("hit Head1 Enemy0Arm", "hit Body1 Enemy0Leg");
+        O("Head1").transform.rotation = Quaternion.Euler(0, 0, 180);
+        O("Body1").transform.rotation = Quaternion.Euler(0, 0, 90);
+        Run("hit Head1 Enemy0Arm");
+        TextAbove("Head1");
+        Run("hit Body1 Enemy0Leg");
+        TextAbove("Body1");
         Assert.Equal("125", C<Text>("Health1").text);
 
         Lose();
@@ -189,7 +201,10 @@ public class WaveTests : GameTest
         Run("touch down", "stick Horizontal2 -1", "wait 0.5");
         Assert.True(O("Dragger2").transform.position.x < start - 3);
 
-        Run("hit Head2 Arm1", "hit Head1 Arm2");
+        O("Head2").transform.rotation = Quaternion.Euler(0, 0, 90);
+        Run("hit Head2 Arm1");
+        TextAbove("Head2");
+        Run("hit Head1 Arm2");
         Assert.Equal("135", C<Text>("Health1").text);
         Assert.Equal("135", C<Text>("Health2").text);
 
@@ -286,17 +301,20 @@ public class WaveTests : GameTest
     }
 
     [Fact]
-    public void ASecondHitWithinASecondNeitherRestartsTheBloodNorKeepsTheText()
+    public void ASecondHitWithinASecondKeepsItsTextButDoesNotRestartTheBlood()
     {
         StartWave();
         Run("hit Enemy0Head Arm1");
         float first = Time.time;
         Run("wait 0.3", "hit Enemy0Body Leg1");
+        float second = Time.time;
 
         Assert.Equal("BODY KICK", C<Text>("KickText").text);
         Assert.Equal(O("Enemy0Body").transform.position, O("Blood").transform.position);
         Until(first + 1.01f);
-        Assert.False(C<Text>("KickText").enabled);
+        Assert.True(C<Text>("KickText").enabled);
         Assert.False(C<ParticleSystem>("Blood").isPlaying);
+        Until(second + 1.01f);
+        Assert.False(C<Text>("KickText").enabled);
     }
 }

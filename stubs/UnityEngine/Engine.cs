@@ -74,6 +74,8 @@ namespace UnityEngine
 
         internal static void Schedule(MonoBehaviour b, string method, float delay) => invokes.Add((b, method, Time.time + delay));
 
+        internal static void Unschedule(MonoBehaviour b, string method) => invokes.RemoveAll(i => i.target == b && i.method == method);
+
         internal static void RefreshTree(GameObject o)
         {
             foreach (var b in o.GetComponents<MonoBehaviour>()) Refresh(b);

@@ -99,6 +99,9 @@ namespace UnityEngine
 
         // Calls the named method, private ones too, after that many seconds of scaled time.
         public void Invoke(string methodName, float time) => Engine.Schedule(this, methodName, time);
+
+        // Drops this behaviour's pending Invokes of the named method.
+        public void CancelInvoke(string methodName) => Engine.Unschedule(this, methodName);
     }
 
     public class Transform : Component
