@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Handles hits on one head part: the tag of whatever collides picks the damage, hit text and
@@ -19,8 +18,6 @@ public class HeadPlayerAction : MonoBehaviour {
 	public AudioClip _soundKick;
 	public AudioClip _soundKickWithWeaponsCol;
 	public AudioClip _soundKickWithWeaponsTup;
-
-	static Dictionary<string,int> av = new Dictionary<string, int>();
 
 	// Use this for initialization
 	void Start () {
