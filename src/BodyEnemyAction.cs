@@ -46,7 +46,7 @@ public class BodyEnemyAction : MonoBehaviour
                 // The text sits 18 units above the part, then that offset goes through
                 // TransformDirection, so it turns with the part about the part. For example, a part
                 // at (2, 3) gives (2, 21) before that step.
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BODY PUNCH", _newPos);
                 sm.PlaySounds(_soundKick);
@@ -54,7 +54,7 @@ public class BodyEnemyAction : MonoBehaviour
 
             case "LegPlayer":
                 em.DecrementHealthEnemies(20);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BODY KICK", _newPos);
                 sm.PlaySounds(_soundKick);
@@ -62,7 +62,7 @@ public class BodyEnemyAction : MonoBehaviour
 
             case "Katana":
                 em.DecrementHealthEnemies(20);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("KATANA KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsCol);
@@ -70,7 +70,7 @@ public class BodyEnemyAction : MonoBehaviour
 
             case "Sword":
                 em.DecrementHealthEnemies(19);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("SWORD KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsCol);
@@ -78,7 +78,7 @@ public class BodyEnemyAction : MonoBehaviour
 
             case "Hammer":
                 em.DecrementHealthEnemies(18);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("HAMMER KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsTup);
@@ -86,7 +86,7 @@ public class BodyEnemyAction : MonoBehaviour
 
             case "Truncheon":
                 em.DecrementHealthEnemies(19);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("TRUNCHEON KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsTup);
@@ -94,7 +94,7 @@ public class BodyEnemyAction : MonoBehaviour
 
             case "Lightsaber":
                 em.DecrementHealthEnemies(21);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("LIGHTSABER KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsCol);
@@ -104,21 +104,21 @@ public class BodyEnemyAction : MonoBehaviour
             // body.
             case "RevolverShoot":
                 em.DecrementHealthEnemies(18);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("REVOLVER SHOOT", _newPos);
                 break;
 
             case "BlasterShoot":
                 em.DecrementHealthEnemies(17);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BLASTER SHOOT", _newPos);
                 break;
 
             case "Sy":
                 em.DecrementHealthEnemies(18);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("SY KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsCol);
@@ -126,7 +126,7 @@ public class BodyEnemyAction : MonoBehaviour
 
             case "Box":
                 em.DecrementHealthEnemies(17);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BOX KICK", _newPos);
                 sm.PlaySounds(_soundKick);

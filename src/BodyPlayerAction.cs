@@ -43,7 +43,7 @@ public class BodyPlayerAction : MonoBehaviour
                 // The text goes 18 units above the part and is then turned about the part by its
                 // rotation through TransformDirection. For example, (2, 3) becomes (2, 21) before
                 // that step.
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BODY PUNCH", _newPos);
                 sm.PlaySounds(_soundKick);
@@ -51,7 +51,7 @@ public class BodyPlayerAction : MonoBehaviour
 
             case "LegEnemy":
                 pm.DecrementHealthPlayer(10);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BODY KICK", _newPos);
                 sm.PlaySounds(_soundKick);
@@ -59,7 +59,7 @@ public class BodyPlayerAction : MonoBehaviour
 
             case "ArmPlayer":
                 pm.DecrementHealthPlayer(5);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BODY PUNCH", _newPos);
                 sm.PlaySounds(_soundKick);
@@ -67,7 +67,7 @@ public class BodyPlayerAction : MonoBehaviour
 
             case "LegPlayer":
                 pm.DecrementHealthPlayer(10);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BODY KICK", _newPos);
                 sm.PlaySounds(_soundKick);
@@ -75,7 +75,7 @@ public class BodyPlayerAction : MonoBehaviour
 
             case "Katana":
                 pm.DecrementHealthPlayer(15);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("KATANA KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsCol);
@@ -83,7 +83,7 @@ public class BodyPlayerAction : MonoBehaviour
 
             case "Sword":
                 pm.DecrementHealthPlayer(14);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("SWORD KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsCol);
@@ -91,7 +91,7 @@ public class BodyPlayerAction : MonoBehaviour
 
             case "Hammer":
                 pm.DecrementHealthPlayer(13);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("HAMMER KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsTup);
@@ -99,7 +99,7 @@ public class BodyPlayerAction : MonoBehaviour
 
             case "Truncheon":
                 pm.DecrementHealthPlayer(14);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("TRUNCHEON KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsTup);
@@ -107,7 +107,7 @@ public class BodyPlayerAction : MonoBehaviour
 
             case "Lightsaber":
                 pm.DecrementHealthPlayer(16);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("LIGHTSABER KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsCol);
@@ -118,7 +118,7 @@ public class BodyPlayerAction : MonoBehaviour
             case "RevolverShoot":
                 pm.DecrementHealthPlayer(13);
                 collision.gameObject.SetActive(false);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("REVOLVER SHOOT", _newPos);
                 break;
@@ -126,14 +126,14 @@ public class BodyPlayerAction : MonoBehaviour
             case "BlasterShoot":
                 pm.DecrementHealthPlayer(12);
                 collision.gameObject.SetActive(false);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BLASTER SHOOT", _newPos);
                 break;
 
             case "Sy":
                 pm.DecrementHealthPlayer(13);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("SY KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsCol);
@@ -141,7 +141,7 @@ public class BodyPlayerAction : MonoBehaviour
 
             case "Box":
                 pm.DecrementHealthPlayer(12);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BOX KICK", _newPos);
                 sm.PlaySounds(_soundKick);

@@ -46,7 +46,7 @@ public class HeadEnemyAction : MonoBehaviour
                 // The text is placed 18 units above the head and that offset is passed through
                 // TransformDirection, so the head's rotation turns it about the head. For example,
                 // (2, 3) becomes (2, 21) first.
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("HEAD PUNCH", _newPos);
                 sm.PlaySounds(_soundKick);
@@ -54,42 +54,42 @@ public class HeadEnemyAction : MonoBehaviour
 
             case "LegPlayer":
                 em.DecrementHealthEnemies(20);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("HEAD KICK", _newPos);
                 sm.PlaySounds(_soundKick);
                 break;
             case "Katana":
                 em.DecrementHealthEnemies(20);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("KATANA KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsCol);
                 break;
             case "Sword":
                 em.DecrementHealthEnemies(19);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("SWORD KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsCol);
                 break;
             case "Hammer":
                 em.DecrementHealthEnemies(18);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("HAMMER KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsTup);
                 break;
             case "Truncheon":
                 em.DecrementHealthEnemies(19);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("TRUNCHEON KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsTup);
                 break;
             case "Lightsaber":
                 em.DecrementHealthEnemies(21);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("LIGHTSABER KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsCol);
@@ -97,26 +97,26 @@ public class HeadEnemyAction : MonoBehaviour
             // Shots play no sound and are not switched off when they hit the head.
             case "RevolverShoot":
                 em.DecrementHealthEnemies(18);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("REVOLVER SHOOT", _newPos);
                 break;
             case "BlasterShoot":
                 em.DecrementHealthEnemies(17);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BLASTER SHOOT", _newPos);
                 break;
             case "Sy":
                 em.DecrementHealthEnemies(18);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("SY KICK", _newPos);
                 sm.PlaySounds(_soundKickWithWeaponsCol);
                 break;
             case "Box":
                 em.DecrementHealthEnemies(17);
-                _newPos = new Vector2(transform.gameObject.transform.position.x, transform.gameObject.transform.position.y + 18f);
+                _newPos = new Vector2(transform.position.x, transform.position.y + 18f);
                 _newPos = transform.position + transform.TransformDirection(_newPos - (Vector2)transform.position);
                 KickTextAndEffectsBloods("BOX KICK", _newPos);
                 sm.PlaySounds(_soundKick);
