@@ -289,7 +289,7 @@ public class ColorControl : MonoBehaviour {
 	/// when playback ends.
 	/// </summary>
 	public void UserWatchAdFinish(){
-		AdsController.Instance().onVideoFinished = new AdsController.OnVideoFinished(ShowAd);
+		AdsController.Instance().onVideoFinished = ShowAd;
 		_animAds.SetActive(true);
 		AdsController.Instance().TryToShowVideoBanner();
 	}

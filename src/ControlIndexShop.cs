@@ -42,7 +42,7 @@ public class ControlIndexShop : MonoBehaviour {
 			_currentWeapon = _objectsInGameScreen [_index];
 			_currentWeapon.SetActive (true);
 		} else { 
-			_lockElementsIndex1 = UnityEngine.Random.Range (0, PartsStickmans.Length);
+			_lockElementsIndex1 = Random.Range (0, PartsStickmans.Length);
 			_lockElementsIndex2 = _lockElementsIndex1;
 			_lockElementsIndex3 = _lockElementsIndex1;
 			_lockElementsIndex4 = _lockElementsIndex1;
@@ -142,7 +142,7 @@ public class ControlIndexShop : MonoBehaviour {
 		
 			// The handler is replaced, not added, so the shop that called last is the one unlocked
 			// when the video finishes.
-			AdsController.Instance().onVideoFinished = new AdsController.OnVideoFinished(ShowAd);
+			AdsController.Instance().onVideoFinished = ShowAd;
 			_animAds.SetActive (true);
 			AdsController.Instance ().TryToShowVideoBanner ();
 
