@@ -4,8 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 11 to 23: traps, guns, the speed cap, skins, the shop, locks, sound, language, menus, links,
-// resets and the experimental follower.
+// Traps, guns, the speed cap, skins, the shop, locks, sound, language, menus, links, resets and
+// the experimental follower.
 public class MenuTests : GameTest
 {
     [Fact]

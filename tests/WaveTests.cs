@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1 to 10: waves, hits, chasing, moving, losing, restarting, the menu, two players, pause.
+// Waves, hits, chasing, moving, losing, restarting, the menu, two players, pause.
 public class WaveTests : GameTest
 {
     static GameObject[] Enemies => Enumerable.Range(0, 5).Select(i => O("Enemy" + i)).Where(e => e.activeSelf).ToArray();
